@@ -1,0 +1,4 @@
+public class Constants {
+
+		public static float backgroungMusicTime;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TopMenuHandler : MonoBehaviour {
+
+		public GameObject MenuPanel;
+
+		public void OnMenuButtonPressed()
+		{
+				MenuPanel.SetActive (!MenuPanel.activeSelf);
+		}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class VoiceSounds : MonoBehaviour {
+
+		public AudioClip[] voiceClips;
+
+		public void PlayVoiceSound()
+		{
+				audio.PlayOneShot (voiceClips [Random.Range (0, voiceClips.Length)]);
+		}
+}

@@ -41,6 +41,7 @@ public class BodyCleanSceneScript : MonoBehaviour
 
 	void Start () 
 	{
+		step = 1;
 		ArrowIndicators[0].SetActive (true);
 		Debug.Log("start "+step);
 	}

@@ -27,6 +27,16 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void ToolPulsesUntilItIsHeld()
+	{
+		BearedCuttingShavingScript cutting = (BearedCuttingShavingScript)Host.Build("BearedCuttingShavingScript");
+		JobTests.Play("wait 5");
+		Assert.NotEqual(1f, cutting.Scissors.transform.localScale.x);
+		JobTests.Play("OnSciccorsPointerDown", "wait 5");
+		Assert.Equal(1f, cutting.Scissors.transform.localScale.x);
+	}
+
+	[Fact]
 	public void LettingGoOfTheStethoscopePausesTheCheckup()
 	{
 		BodyCheckupSceneScript checkup = (BodyCheckupSceneScript)Host.Build("BodyCheckupSceneScript");

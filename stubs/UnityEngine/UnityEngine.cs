@@ -298,6 +298,7 @@ namespace UnityEngine
 			AudioSource.played.Clear();
 			Application.loadedLevelName = Application.openedURL = null;
 			Input.mouseButton = false;
+			// Two frame ends leave no key down or up.
 			Input.EndFrame();
 			Input.EndFrame();
 		}

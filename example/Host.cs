@@ -103,9 +103,10 @@ public static class Host
 		if (words[0] == "key") { Input.PressKey(Enum.Parse<KeyCode>(words[1])); Frames(2, null); return; }
 		MonoBehaviour handler = Player.objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).FirstOrDefault(s => s.GetType().GetMethod(words[0]) != null);
 		if (handler == null) { Console.WriteLine("no script of this scene has " + words[0]); return; }
+		MethodInfo method = handler.GetType().GetMethod(words[0]);
 		if (words.Length > 2) Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
 		Input.mouseButton = true;
-		Frames(words.Length % 2 == 0 ? int.Parse(words[words.Length - 1]) : 1, () => handler.GetType().GetMethod(words[0]).Invoke(handler, null));
+		Frames(words.Length % 2 == 0 ? int.Parse(words[words.Length - 1]) : 1, () => method.Invoke(handler, null));
 		Input.mouseButton = false;
 	}
 
